@@ -17,10 +17,10 @@ namespace AntiPhishingAPI
 		public static void Initialize(double threshold)
 		{
 			//Initialize unicode similarity list
-			if (!System.IO.File.Exists(".\\UC_SimList\\SL_SL_UC_SimList" + threshold + ".dat"))
+			if (!System.IO.File.Exists("./UC_SimList/SL_SL_UC_SimList" + threshold + ".dat"))
 			{
 				//Load unicode similarity list
-				SortedList temp_uc_simlist=Obvevia.Serializer.DeSerializeObject(".\\UC_SimList\\UC_SimList" + threshold + ".dat",true) as SortedList;
+				SortedList temp_uc_simlist=Obvevia.Serializer.DeSerializeObject("./UC_SimList/UC_SimList" + threshold + ".dat",true) as SortedList;
 
 				//Sort unicode similarity list by key of the value
 				for (int i=0; i<temp_uc_simlist.Count; i++)
@@ -44,14 +44,14 @@ namespace AntiPhishingAPI
 				}
 
 				//Serialize unicode similarity list
-				Serializer.SerializeObject(uc_simlist,".\\UC_SimList\\SL_SL_UC_SimList" + threshold + ".dat",true);
+				Serializer.SerializeObject(uc_simlist,"./UC_SimList/SL_SL_UC_SimList" + threshold + ".dat",true);
 			}
 			else
 				//Load unicode similarity list
-				uc_simlist=Obvevia.Serializer.DeSerializeObject(".\\UC_SimList\\SL_SL_UC_SimList" + threshold + ".dat",true) as SortedList;
+				uc_simlist=Obvevia.Serializer.DeSerializeObject("./UC_SimList/SL_SL_UC_SimList" + threshold + ".dat",true) as SortedList;
 
 			//Load protected IRI list
-			using (System.IO.StreamReader reader=new System.IO.StreamReader(".\\ProtectedIRI\\ProtectedIRIs.txt",System.Text.Encoding.Default))
+			using (System.IO.StreamReader reader=new System.IO.StreamReader("./ProtectedIRI/ProtectedIRIs.txt",System.Text.Encoding.Default))
 			{
 				for (string line=reader.ReadLine();line!=null;line=reader.ReadLine())
 					if (line!="")
@@ -59,8 +59,8 @@ namespace AntiPhishingAPI
 			}
 
 			//Load history list
-			if (System.IO.File.Exists(".\\HistoryList\\HistoryList.dat"))
-				history_list=Obvevia.Serializer.DeSerializeObject(".\\HistoryList\\HistoryList.dat",true) as SortedList;
+			if (System.IO.File.Exists("./HistoryList/HistoryList.dat"))
+				history_list=Obvevia.Serializer.DeSerializeObject("./HistoryList/HistoryList.dat",true) as SortedList;
 		}
 
 		/// <summary>
@@ -69,7 +69,7 @@ namespace AntiPhishingAPI
 		public static void Finalize()
 		{
 			//Store history list
-			Serializer.SerializeObject(history_list,".\\HistoryList\\HistoryList.dat",true);
+			Serializer.SerializeObject(history_list,"./HistoryList/HistoryList.dat",true);
 		}
 
 		/// <summary>
