@@ -17,8 +17,11 @@ namespace AntiPhishingAPI
 			MatchCollection match=regular_exp.Matches(content);
 			ArrayList url_list=new ArrayList();
 			foreach (Match tempmatch in match)
-				if (!url_list.Contains(tempmatch.ToString()) && tempmatch.ToString()!="")
-					url_list.Add(tempmatch.ToString());
+			{
+				string url=tempmatch.Groups[1].Value+tempmatch.Groups[2].Value;
+				if (!url_list.Contains(url) && url!="")
+					url_list.Add(url);
+			}
 			return url_list;
 		}
 	}
