@@ -38,6 +38,8 @@ namespace AntiPhishingAPI.Tests
 			//A second run loads the cache and the history
 			EditDistance.Initialize(0.95);
 			Assert.True(EditDistance.IsPhishingIRI("www.citib\u0430nk.com",0.03));
+			//Case does not hide a look-alike
+			Assert.True(EditDistance.IsPhishingIRI("WWW.C\u0456TIBANK.COM",0.03));
 		}
 	}
 }

@@ -160,7 +160,7 @@ namespace AntiPhishingAPI
 			for (int i=0; i<protected_iri_list.Count; i++)
 			{
 				string pr_iri=protected_iri_list[i] as string;
-				double cur_distance=CalcEditDistance(iri,pr_iri);
+				double cur_distance=CalcEditDistance(iri.ToLower(),pr_iri);
 				if (cur_distance<=pr_distance)
 					pr_distance=cur_distance;
 			}
