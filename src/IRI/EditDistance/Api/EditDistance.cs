@@ -29,18 +29,18 @@ namespace AntiPhishingAPI
 					string key_i=temp_uc_simlist.GetKey(i).ToString();
 					char key=(char)Convert.ToUInt16(key_i,16);
 
-					SortedList obj=new SortedList();
+					SortedList similar_chars=new SortedList();
 					for (int j=0; j<value_list.Count; j++)
 					{
 						string value_j=value_list[j].ToString();
 						string value_ji=value_j.Substring(value_j.IndexOf(":")+1);
 						string value_j_0=value_j.Substring(0,value_j.IndexOf(":"));
 						char value=(char)Convert.ToUInt16(value_ji,16);
-						double value2=Convert.ToDouble(value_j_0);
-						if (!obj.Contains(value))
-							obj.Add(value,value2);
+						double similarity=Convert.ToDouble(value_j_0);
+						if (!similar_chars.Contains(value))
+							similar_chars.Add(value,similarity);
 					}
-					uc_simlist.Add(key,obj);
+					uc_simlist.Add(key,similar_chars);
 				}
 
 				//Serialize unicode similarity list
