@@ -14,11 +14,11 @@ namespace AntiPhishingAPI
 		static public ArrayList ParseRawContent(string content)
 		{
 			Regex regular_exp=new Regex(@"href\s*=\s*(?:""([^""]*)""|(\S+))",RegexOptions.IgnoreCase | RegexOptions.Compiled);
-			MatchCollection match=regular_exp.Matches(content);
+			MatchCollection matches=regular_exp.Matches(content);
 			ArrayList url_list=new ArrayList();
-			foreach (Match tempmatch in match)
+			foreach (Match match in matches)
 			{
-				string url=tempmatch.Groups[1].Value+tempmatch.Groups[2].Value;
+				string url=match.Groups[1].Value+match.Groups[2].Value;
 				if (!url_list.Contains(url) && url!="")
 					url_list.Add(url);
 			}
