@@ -9,7 +9,7 @@ namespace AntiPhishingAPI
 	///<summary>
 	///ExampleMain
 	///</summary>
-	class ExampleMainX
+	class ExampleMain
 	{
 		[STAThread]
 		static void Main(string[] args)
