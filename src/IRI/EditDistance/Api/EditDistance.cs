@@ -33,9 +33,9 @@ namespace AntiPhishingAPI
 					for (int j=0; j<value_list.Count; j++)
 					{
 						string value_j=value_list[j].ToString();
-						string value_ji=value_j.Substring(value_j.IndexOf(":")+1);
+						string value_j_1=value_j.Substring(value_j.IndexOf(":")+1);
 						string value_j_0=value_j.Substring(0,value_j.IndexOf(":"));
-						char value=(char)Convert.ToUInt16(value_ji,16);
+						char value=(char)Convert.ToUInt16(value_j_1,16);
 						double similarity=Convert.ToDouble(value_j_0);
 						if (!similar_chars.Contains(value))
 							similar_chars.Add(value,similarity);
