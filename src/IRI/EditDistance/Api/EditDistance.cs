@@ -26,17 +26,17 @@ namespace AntiPhishingAPI
 				for (int i=0; i<temp_uc_simlist.Count; i++)
 				{
 					ArrayList value_list=temp_uc_simlist.GetByIndex(i) as ArrayList;
-					string key_i=temp_uc_simlist.GetKey(i).ToString();
-					char key=(char)Convert.ToUInt16(key_i,16);
+					string key_code=temp_uc_simlist.GetKey(i).ToString();
+					char key=(char)Convert.ToUInt16(key_code,16);
 
 					SortedList similar_chars=new SortedList();
 					for (int j=0; j<value_list.Count; j++)
 					{
 						string value_j=value_list[j].ToString();
-						string value_j_1=value_j.Substring(value_j.IndexOf(":")+1);
-						string value_j_0=value_j.Substring(0,value_j.IndexOf(":"));
-						char value=(char)Convert.ToUInt16(value_j_1,16);
-						double similarity=Convert.ToDouble(value_j_0);
+						string value_code=value_j.Substring(value_j.IndexOf(":")+1);
+						string similarity_text=value_j.Substring(0,value_j.IndexOf(":"));
+						char value=(char)Convert.ToUInt16(value_code,16);
+						double similarity=Convert.ToDouble(similarity_text);
 						if (!similar_chars.Contains(value))
 							similar_chars.Add(value,similarity);
 					}
